@@ -1,0 +1,30 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace INTLLauncherCS
+{
+    public class MainForm : Form
+    {
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // 0 is the quit byte.
+            Program.sharedMem.CreateViewStream().WriteByte(1);
+            ThreadPool.RegisterWaitForSingleObject(Program.programStarted,
+                (state, timedOut) => BeginInvoke((Action)OnStarted), null, -1, false);
+        }
+
+        private void OnStarted()
+        {
+            if (Program.sharedMem.CreateViewStream().ReadByte() == 0)
+            {
+                Close();
+                return;
+            }
+            if (WindowState == FormWindowState.Minimized)
+                WindowState = FormWindowState.Normal;
+            Activate();
+        }
+    }
+}
