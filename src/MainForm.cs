@@ -10,7 +10,7 @@ namespace INTLLauncherCS
         {
             base.OnLoad(e);
             // 0 is the quit byte.
-            Program.sharedMem.CreateViewStream().WriteByte(1);
+            using (var view = Program.sharedMem.CreateViewStream()) view.WriteByte(1);
             ThreadPool.RegisterWaitForSingleObject(Program.programStarted,
                 (state, timedOut) => BeginInvoke((Action)OnStarted), null, -1, false);
         }

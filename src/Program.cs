@@ -29,6 +29,7 @@ namespace INTLLauncherCS
                 var view = sharedMem.CreateViewStream();
                 view.Seek(0, System.IO.SeekOrigin.Begin);
                 view.WriteByte(0);
+                view.Dispose();
             }
 
             programStarted = new EventWaitHandle(false,

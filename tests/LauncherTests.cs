@@ -5,14 +5,14 @@ using INTLLauncherCS;
 
 static class LauncherTests
 {
-    static int passed, failed;
+    static int failed;
 
     static void Check(string name, Func<bool> done)
     {
         bool ok = false;
         for (int i = 0; i < 150 && !ok; i++, Thread.Sleep(100))
             try { ok = done(); } catch { }
-        if (ok) passed++; else { failed++; Console.WriteLine("FAIL: " + name); }
+        if (!ok) { failed++; Console.WriteLine("FAIL: " + name); }
     }
 
     static int Main(string[] args)
@@ -31,7 +31,7 @@ static class LauncherTests
             Check("--quit closes it", () => !first.IsAlive);
         else
             Check("later start restores it", () => !minimized() && first.IsAlive);
-        Console.WriteLine($"{passed} passed, {failed} failed");
+        Console.WriteLine($"{failed} failed");
         return failed;
     }
 }
