@@ -22,15 +22,15 @@ static class LauncherTests
         first.SetApartmentState(ApartmentState.STA);
         first.Start();
         Form form = null;
-        Func<bool> minimized = () => (bool)form.Invoke((Func<bool>)(() => form.WindowState == FormWindowState.Minimized));
+        bool Minimized() => (bool)form.Invoke((Func<bool>)(() => form.WindowState == FormWindowState.Minimized));
         Check("start opens MainForm", () => (form = Application.OpenForms[0]) is MainForm);
         form.Invoke((Action)(() => form.WindowState = FormWindowState.Minimized));
-        Check("minimised", minimized);
+        Check("minimised", Minimized);
         main.Invoke(null, null);
         if (args.Length > 0)
             Check("--quit closes it", () => !first.IsAlive);
         else
-            Check("later start restores it", () => !minimized() && first.IsAlive);
+            Check("later start restores it", () => !Minimized() && first.IsAlive);
         Console.WriteLine($"{failed} failed");
         return failed;
     }
