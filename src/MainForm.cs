@@ -9,10 +9,10 @@ namespace INTLLauncherCS
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            // 0 is the quit byte.
+            // 0 means quit.
             using (var view = Program.sharedMem.CreateViewStream()) view.WriteByte(1);
             ThreadPool.RegisterWaitForSingleObject(Program.programStarted,
-                (state, timedOut) => BeginInvoke((Action)OnStarted), null, -1, false);
+                (state, timedOut) => BeginInvoke((Action)OnStarted), null, Timeout.Infinite, false);
         }
 
         private void OnStarted()
